@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 [global::System.Serializable]
 public class LevelBox : MonoBehaviour

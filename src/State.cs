@@ -727,10 +727,6 @@ public class State : MonoBehaviour {
 		levelNames[42] = "Nairobi";
 		levelNames[43] = "Prague";
 		levelNames[44] = "Riga";
-		levelNames[46] = "Singapore";
-		levelNames[47] = "Tunis";
-		levelNames[48] = "Valletta";
-		levelNames[49] = "Wellington";
 	}
 
 	/// <summary>
