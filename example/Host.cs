@@ -71,12 +71,16 @@ public static class Host {
 		Camera camera = Camera.main;
 		Engine.print("camera at " + camera.transform.position + " looking " + camera.transform.forward);
 		foreach (GUIText t in Active<GUIText>())
-			if (t.text != "")
+			if (t.text != "" && OnScreen(t.transform.position.x * Screen.width + t.pixelOffset.x, 0))
 				Engine.print("text " + t.gameObject.name + " \"" + t.text.Replace("\n", "\\n") + "\"");
 		foreach (TextMesh t in Active<TextMesh>())
 			Engine.print("textmesh " + t.gameObject.name + " \"" + t.text + "\" at " + Pixel(t.transform.position));
-		foreach (GUITexture t in Active<GUITexture>())
-			Engine.print("texture " + t.gameObject.name + " " + (t.texture == null ? "none" : t.texture.name) + " alpha " + t.color.a.ToString("0.##") + " rect " + t.ScreenRect());
+		// Texts and textures parked off the screen are not shown.
+		foreach (GUITexture t in Active<GUITexture>()) {
+			Rect r = t.ScreenRect();
+			if (OnScreen(r.x, r.width))
+				Engine.print("texture " + t.gameObject.name + " " + (t.texture == null ? "none" : t.texture.name) + " alpha " + t.color.a.ToString("0.##") + " rect " + r);
+		}
 		GameObject game = GameObject.Find("/Game");
 		if (game != null) {
 			Game g = game.GetComponent<Game>();
@@ -111,6 +115,8 @@ public static class Host {
 		string state = mirror != null && mirror.laserIDs[0] != -1 ? " lit by laser " + mirror.laserIDs[0] : receiver != null ? " for laser " + receiver.laserID : "";
 		return "piece " + o.tag + " (" + tile[0] + "," + tile[1] + ") level " + tile[2] + state + " at " + Pixel(at);
 	}
+
+	static bool OnScreen(float x, float width) { return x < Screen.width && x + width >= 0; }
 
 	static string Pixel(Vector3 world) {
 		Vector3 p = Camera.main.WorldToScreenPoint(world);

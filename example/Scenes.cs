@@ -52,6 +52,7 @@ public static class Scenes {
 	static void BuildGame() {
 		GameInput();
 		GameObject camera = Camera(new Vector3(0, 18, -16), Vector3.zero);
+		camera.GetComponent<Camera>().fieldOfView = 35;
 		Object("SelectionCamera");
 		Object("World");
 
@@ -61,9 +62,9 @@ public static class Scenes {
 		g.mirrorTurnablePrefab = MirrorPrefab("MirrorTurnable");
 		g.mirrorMoveablePrefab = MirrorPrefab("MirrorMoveable");
 		g.laserPrefab = LaserPrefab();
-		g.obstaclePrefab = Piece("Obstacle", new Vector3(1, 2, 1));
+		g.obstaclePrefab = Prefab(Piece("Obstacle", new Vector3(1, 2, 1)));
 		g.obstaclePrefab.AddComponent<Obstacle>();
-		g.pillarPrefab = Piece("Pillar", new Vector3(0.6f, 2, 0.6f));
+		g.pillarPrefab = Prefab(Piece("Pillar", new Vector3(0.6f, 2, 0.6f)));
 		g.pillarPrefab.AddComponent<Pillar>();
 		g.receiverPrefab = ReceiverPrefab();
 		g.selectorPrefab = SelectorPrefab();
@@ -338,6 +339,7 @@ public static class Scenes {
 
 	static GameObject Child(GameObject parent, GameObject child) {
 		child.transform.parent = parent.transform;
+		child.transform.localPosition = Vector3.zero;
 		return child;
 	}
 

@@ -66,10 +66,10 @@ public static class Engine {
 				DestroyNow(o);
 		isAwake = false;
 		buildScene(index);
+		print("scene: " + index);
 		isAwake = true;
 		foreach (GameObject o in objects.ToArray())
 			Wake(o, false);
-		print("scene: " + index);
 	}
 
 	// A finger's touch for the next frame; a held finger stays Stationary until it ends. The first
@@ -190,7 +190,7 @@ public static class Engine {
 			return;
 		o.destroyed = true;
 		GameObject g = o as GameObject;
-		if (g != null) {
+		if ((object)g != null) {
 			foreach (Transform child in g.transform.children.ToArray())
 				DestroyNow(child.gameObject);
 			if (g.transform.parent != null)

@@ -321,7 +321,7 @@ public static class Mathf {
 		return f >= 360 ? 0 : f;
 	}
 
-	internal static string Format(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
+	internal static string Format(float f) { return (Math.Round(f, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture); }
 }
 
 public static class Random {

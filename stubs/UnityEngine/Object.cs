@@ -213,7 +213,7 @@ public sealed class GameObject : Object {
 		bool script = from is MonoBehaviour;
 		for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-				if (script && !f.IsPublic || (f.Attributes & FieldAttributes.NotSerialized) != 0)
+				if (script && !f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute), false))
 					continue;
 				f.SetValue(to, CopyValue(f.GetValue(from), map));
 			}
