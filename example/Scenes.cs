@@ -51,8 +51,8 @@ public static class Scenes {
 
 	static void BuildGame() {
 		GameInput();
-		GameObject camera = Camera(new Vector3(0, 18, -16), Vector3.zero);
-		camera.GetComponent<Camera>().fieldOfView = 35;
+		GameObject camera = Camera(new Vector3(0, 20, -15), Vector3.zero);
+		camera.GetComponent<Camera>().fieldOfView = 40;
 		Object("SelectionCamera");
 		Object("World");
 

@@ -186,6 +186,11 @@ public class Game : MonoBehaviour {
 		}
 	}
 
+	public virtual void OnApplicationPause(bool paused) {
+		if (paused)
+			PersistLevelString();
+	}
+
 /*
  *  LEVEL BUILDER	
  */

@@ -347,7 +347,8 @@ public class Mirror : UnityEngine.MonoBehaviour {
         return this.transform.position + this.transform.forward * 0.25f;
     }
     public void SetInactive() {
-        this.g.tileInstances[this.tileX, this.tileZ].SetEmpty(this.level);
+        // A mirror still in stock stands on no tile; its tile may hold another piece.
+        if (!this.isOffboard) this.g.tileInstances[this.tileX, this.tileZ].SetEmpty(this.level);
         this.isOffboard = true;
         this.foot.gameObject.SetActiveRecursively(false);
         this.selector.gameObject.active = false;

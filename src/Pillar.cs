@@ -54,12 +54,14 @@ public class Pillar : MonoBehaviour {
 	}
 
 	public void SetInactive() {
+		// Frees the level-0 tile the pillar stood on, so that tile counts as empty again. A pillar
+		// still in stock stands on no tile.
+		if (!isOffboard)
+			g.tileInstances[tileX, tileZ].SetEmpty(0);
 		isOffboard = true;
 		transform.gameObject.SetActiveRecursively(false);
 		selector.gameObject.active = false;
 		isActive = false;
-		// Frees the level-0 tile the pillar stood on, so that tile counts as empty again.
-		g.tileInstances[tileX, tileZ].SetEmpty(0);
 	}
 	
 	public void SetActive() {

@@ -318,7 +318,8 @@ public static class Mathf {
 	internal static float Repeat360(double radians) {
 		double d = radians * 180 / Math.PI % 360;
 		float f = (float)(d < 0 ? d + 360 : d);
-		return f >= 360 ? 0 : f;
+		// Adding 0 turns -0 into 0.
+		return f >= 360 ? 0 : f + 0f;
 	}
 
 	internal static string Format(float f) { return (Math.Round(f, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture); }
