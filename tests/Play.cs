@@ -63,10 +63,15 @@ public class Play : IDisposable {
 
 	public static Vector2 Pixel(int tileX, int tileZ) { return Pixel(game.tileInstances[tileX, tileZ].position); }
 
-	public static string Tap(GUIElement button) {
+	public static Vector2 Center(GUIElement button) {
 		Rect r = button.ScreenRect();
-		return Tap(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
+		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 	}
+
+	public static string Tap(GUIElement button) { return Tap(Center(button)); }
+
+	// The centre of a stock button, where a piece is taken from.
+	public static Vector2 Stock(string item) { return Center(Find<GUITexture>("AddItem" + item)); }
 
 	public static string Tap(Vector2 p) { return "tap " + p.x + " " + p.y + "\n"; }
 

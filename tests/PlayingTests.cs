@@ -5,11 +5,7 @@ using Xunit;
 // J11 to J18, and the rest of J10: playing a level.
 public class PlayingTests {
 
-	// A drag from a stock button.
-	static string Stock(string item, Vector2 to) {
-		Rect r = Play.Find<GUITexture>("AddItem" + item).ScreenRect();
-		return Play.Drag(new Vector2(r.x + r.width / 2, r.y + r.height / 2), to);
-	}
+	static string Stock(string item, Vector2 to) { return Play.Drag(Play.Stock(item), to); }
 
 	static string Count(string item) { return Play.Find<GUIText>("AddItemCount" + item).text; }
 

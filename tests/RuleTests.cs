@@ -6,10 +6,7 @@ using Xunit;
 // limit and the tile under a finger near the board's edge.
 public class RuleTests {
 
-	static string Stock(string item, string moves) {
-		Rect r = Play.Find<GUITexture>("AddItem" + item).ScreenRect();
-		return "down " + (r.x + r.width / 2) + " " + (r.y + r.height / 2) + "\n" + moves;
-	}
+	static string Stock(string item, string moves) { return "down " + Play.Stock(item).x + " " + Play.Stock(item).y + "\n" + moves; }
 
 	static string Through(params Vector2[] points) {
 		string script = "";
