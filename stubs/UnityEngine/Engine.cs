@@ -44,6 +44,7 @@ public static class Engine {
 		quit = false;
 		frame = 0;
 		touches = new Touch[0];
+		SetMouse(Vector3.zero, false, false);
 		keys.Clear();
 		typed = null;
 		GUI.Reset();
