@@ -3,14 +3,12 @@ using UnityEngine;
 /// <summary>
 /// Builds the scenes and prefabs that the scripts look up, in their plainest working form: the
 /// objects by the names the scripts find, the scripts attached with their inspector fields set, and
-/// blank art that has names. Layers: 8 laserable, 9 selectable, 12 tiles, 13 dragged.
+/// blank art that has names. Layers: 8 laserable, 9 selectable, 12 tiles, 13 dragged. A laser
+/// cannon, a mirror's aim point and a light box on one level stand at the same height, 2 plus 2 a level.
 /// </summary>
 public static class Scenes {
 
 	public const int Photo = 4;
-
-	// A laser cannon, a mirror's aim point and a light box on one level stand at this height.
-	const float beamHeight = 2f;
 
 	public static void Build(int index) {
 		if (index == 0)

@@ -19,8 +19,8 @@ public static class Engine {
 	public static int screenWidth = 1280;
 	public static int screenHeight = 800;
 	public static bool quit;
-	public static int frame;
 
+	internal static int frame;
 	internal static List<GameObject> objects = new List<GameObject>();
 	internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 	internal static List<Animation> playing = new List<Animation>();

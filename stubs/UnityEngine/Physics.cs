@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine {
 
-public enum TransparencySortMode { Default, Orthographic }
+public enum TransparencySortMode { Orthographic }
 
 public struct RaycastHit {
 	public Vector3 point;
