@@ -53,7 +53,6 @@ public class MenuTests {
 			play.Start(1).Input("wait 0.1\n" + Swipe(swipe) + Swipe(swipe));
 			Assert.Equal(centre, Play.Find<Levels>("Levels").centerPosition);
 			Assert.Equal(0, Boxes()[(centre + 1).ToString()].transform.position.x, 2);
-			Assert.DoesNotContain(play.printed, l => l.StartsWith("error"));
 		}
 	}
 

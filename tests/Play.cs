@@ -12,13 +12,18 @@ using Xunit;
 /// </summary>
 public class Play : IDisposable {
 	public List<string> printed = new List<string>();
+	List<string> exceptions = new List<string>();
 	public string prefs = Path.GetTempFileName();
 
 	public Play(string savedPrefs = null) {
 		File.Delete(prefs);
 		if (savedPrefs != null)
 			File.WriteAllText(prefs, savedPrefs);
-		Engine.print = printed.Add;
+		Engine.print = line => {
+			printed.Add(line);
+			if (line.StartsWith("exception"))
+				exceptions.Add(line);
+		};
 	}
 
 	public Play Start(int scene, RuntimePlatform platform = RuntimePlatform.Android, SystemLanguage language = SystemLanguage.English, int width = 1280) {
@@ -87,5 +92,9 @@ public class Play : IDisposable {
 
 	public string Prefs() { return File.ReadAllText(prefs); }
 
-	public void Dispose() { File.Delete(prefs); }
+	// A script that threw fails the test, whatever the test checked.
+	public void Dispose() {
+		File.Delete(prefs);
+		Assert.Empty(exceptions);
+	}
 }

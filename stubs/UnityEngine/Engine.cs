@@ -182,7 +182,7 @@ public static class Engine {
 			m.Invoke(c, arguments);
 		} catch (TargetInvocationException e) {
 			// Unity reports the exception and goes on with the frame.
-			print("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + c.GetType().Name + "." + message + e.InnerException.StackTrace.Split('\n')[0]);
+			print("exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + c.GetType().Name + "." + message + e.InnerException.StackTrace.Split('\n')[0]);
 		}
 	}
 
