@@ -49,7 +49,7 @@ public struct Vector3 {
 	}
 
 	public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-	public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+	internal static Vector3 one { get { return new Vector3(1, 1, 1); } }
 	public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 	public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 	public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
@@ -63,13 +63,13 @@ public struct Vector3 {
 		}
 	}
 
-	public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+	internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
-	public static Vector3 Cross(Vector3 a, Vector3 b) {
+	internal static Vector3 Cross(Vector3 a, Vector3 b) {
 		return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 	}
 
-	public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+	internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 	public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
@@ -122,7 +122,7 @@ public struct Quaternion {
 
 	public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-	public static Quaternion AngleAxis(float angle, Vector3 axis) {
+	internal static Quaternion AngleAxis(float angle, Vector3 axis) {
 		Vector3 n = axis.normalized;
 		double half = angle * Math.PI / 360;
 		float s = (float)Math.Sin(half);
@@ -136,9 +136,9 @@ public struct Quaternion {
 
 	public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-	public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+	internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-	public static Quaternion LookRotation(Vector3 forward, Vector3 up) {
+	internal static Quaternion LookRotation(Vector3 forward, Vector3 up) {
 		Vector3 f = forward.normalized;
 		if (f == Vector3.zero)
 			return identity;
@@ -165,7 +165,7 @@ public struct Quaternion {
 		return q.Normalized();
 	}
 
-	public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+	internal static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 	public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
 		if (t >= 1)
