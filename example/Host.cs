@@ -70,12 +70,12 @@ public static class Host {
 	public static void Show(bool withTiles) {
 		Camera camera = Camera.main;
 		Engine.print("camera at " + camera.transform.position + " looking " + camera.transform.forward);
+		// Texts and textures parked off the screen are not shown.
 		foreach (GUIText t in Active<GUIText>())
 			if (t.text != "" && OnScreen(t.transform.position.x * Screen.width + t.pixelOffset.x, 0))
 				Engine.print("text " + t.gameObject.name + " \"" + t.text.Replace("\n", "\\n") + "\"");
 		foreach (TextMesh t in Active<TextMesh>())
 			Engine.print("textmesh " + t.gameObject.name + " \"" + t.text + "\" at " + Pixel(t.transform.position));
-		// Texts and textures parked off the screen are not shown.
 		foreach (GUITexture t in Active<GUITexture>()) {
 			Rect r = t.ScreenRect();
 			if (OnScreen(r.x, r.width))
