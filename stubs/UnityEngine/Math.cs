@@ -34,7 +34,6 @@ public struct Vector2 {
 
 	public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
 	public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-	public override string ToString() { return "(" + Mathf.Format(x) + ", " + Mathf.Format(y) + ")"; }
 }
 
 public struct Vector3 {

@@ -11,7 +11,7 @@ public class Material : Object {
 
 	public Material(string name) { this.name = name; }
 
-	public Material(Material source) {
+	internal Material(Material source) {
 		name = source.name;
 		color = source.color;
 	}
