@@ -50,13 +50,11 @@ public class BeamTests {
 		using (Play play = Play.Level(0).CloseTutorial()) {
 			Game g = Play.game;
 			play.Input(Play.Drag(Play.Pixel(g.laserInstances[0].foot.gameObject), Play.Pixel(Play.MirrorAt(14, 5))) + "wait 5");
-			Transform box = GameObject.Find("DialogBox").transform;
-			Assert.Equal(Play.state.GetDialog(25), box.Find("DialogText").GetComponent<GUIText>().text);
-			int stars = Enumerable.Range(1, 5).Count(i => box.Find("RatingStar" + i).GetComponent<GUITexture>().color.a >= 0.5f);
-			Assert.Equal((int)g.CalculateRating(), stars);
+			Assert.Equal(Play.state.GetDialog(25), Play.DialogPart<GUIText>("DialogText").text);
+			Assert.Equal((int)g.CalculateRating(), Play.Stars());
 			Assert.Contains("\"Level1\": 1", play.Prefs());
 			Assert.Contains("\"LastLevelPlayed\": 1", play.Prefs());
-			play.Input(Play.Tap(box.Find("ForwardButton").GetComponent<GUITexture>()) + "wait 1");
+			play.Input(Play.Tap(Play.DialogPart<GUITexture>("ForwardButton")) + "wait 1");
 			Assert.Equal(1, Play.state.level);
 			Assert.Equal("2", Play.Find<GUIText>("Level").text);
 			Assert.Equal(2, g.receiverActual);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +59,12 @@ public class Play : IDisposable {
 		GameObject o = GameObject.Find(name);
 		return o == null ? null : o.GetComponent<T>();
 	}
+
+	// A part of the dialog box, such as DialogText or ForwardButton.
+	public static T DialogPart<T>(string name) where T : Component { return GameObject.Find("DialogBox").transform.Find(name).GetComponent<T>(); }
+
+	// The rating stars the won dialog has lit.
+	public static int Stars() { return Enumerable.Range(1, 5).Count(i => DialogPart<GUITexture>("RatingStar" + i).color.a >= 0.5f); }
 
 	public static Vector2 Pixel(Vector3 world) { return Camera.main.WorldToScreenPoint(world); }
 

@@ -9,9 +9,9 @@ public class PlayingTests {
 
 	static string Count(string item) { return Play.Find<GUIText>("AddItemCount" + item).text; }
 
-	static string Text() { return GameObject.Find("DialogBox").transform.Find("DialogText").GetComponent<GUIText>().text; }
+	static string Text() { return Play.DialogPart<GUIText>("DialogText").text; }
 
-	static GUITexture BoxPart(string name) { return GameObject.Find("DialogBox").transform.Find(name).GetComponent<GUITexture>(); }
+	static GUITexture BoxPart(string name) { return Play.DialogPart<GUITexture>(name); }
 
 	[Fact]
 	public void MirrorFromStockIsPlacedMovedAndPutBack() {
@@ -96,7 +96,7 @@ public class PlayingTests {
 
 			Play.state.SwitchToProductAcquiredBySend("product1");
 			play.Input(Play.Tap(hint) + "wait 0.5");
-			Assert.Equal("10", GameObject.Find("DialogBox").transform.Find("DialogHintText").GetComponent<GUIText>().text);
+			Assert.Equal("10", Play.DialogPart<GUIText>("DialogHintText").text);
 			play.Input(Play.Tap(BoxPart("ForwardButton")) + "wait 0.5");
 			Receiver receiver = g.receiverInstances[0].GetComponent<Receiver>();
 			Assert.True(receiver.hasShownHint);

@@ -78,8 +78,7 @@ public class RuleTests {
 				play.Input(Shoot(g.laserInstances[0].foot.gameObject, Play.MirrorAt(4, 5)) + Play.Tap(undo) + "wait 0.5");
 			play.Input(Shoot(g.laserInstances[0].foot.gameObject, Play.MirrorAt(4, 5)) + Shoot(Play.MirrorAt(4, 5), Play.MirrorAt(13, 2)) + "wait 3");
 			Assert.Equal(stars, (int)g.CalculateRating());
-			Transform box = GameObject.Find("DialogBox").transform;
-			Assert.Equal(stars, Enumerable.Range(1, 5).Count(i => box.Find("RatingStar" + i).GetComponent<GUITexture>().color.a >= 0.5f));
+			Assert.Equal(stars, Play.Stars());
 		}
 	}
 

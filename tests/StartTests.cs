@@ -61,7 +61,7 @@ public class StartTests {
 			Assert.Equal(2, g.receiverInstances[0].transform.position.y);
 			Assert.Equal("1", Play.Find<GUIText>("Level").text);
 
-			GUIText text = GameObject.Find("DialogBox").transform.Find("DialogText").GetComponent<GUIText>();
+			GUIText text = Play.DialogPart<GUIText>("DialogText");
 			Assert.Equal(Play.state.GetDialog(0), text.text);
 			play.Input("tap 640 400\nwait 0.5");
 			Assert.Equal(Play.state.GetDialog(1), text.text);
