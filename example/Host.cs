@@ -40,9 +40,14 @@ public static class Host {
 			return;
 		if (w[0] == "down" || w[0] == "move" || w[0] == "up") {
 			Vector2 p = new Vector2(float.Parse(w[1]), float.Parse(w[2]));
-			if (Engine.platform == RuntimePlatform.WindowsEditor)
+			if (Engine.platform == RuntimePlatform.WindowsEditor) {
+				// The pointer moves to its point for a frame before it presses there.
+				if (w[0] == "down") {
+					Engine.SetMouse(p, false, false);
+					Engine.Frame();
+				}
 				Engine.SetMouse(p, w[0] == "down", w[0] == "up");
-			else
+			} else
 				Engine.SetTouch(w.Length > 3 ? int.Parse(w[3]) : 0, w[0] == "down" ? TouchPhase.Began : w[0] == "move" ? TouchPhase.Moved : TouchPhase.Ended, p);
 			Engine.Frame();
 		} else if (w[0] == "tap") {

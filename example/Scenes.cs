@@ -302,6 +302,8 @@ public static class Scenes {
 	static GUITexture Button(string name, float x, float y, Rect inset, float alpha) {
 		GUITexture t = Object(name).AddComponent<GUITexture>();
 		t.transform.position = new Vector3(x, y, 1);
+		// Sized by its inset alone, as the scripts' HUD textures are in Unity.
+		t.transform.localScale = new Vector3(0, 0, 1);
 		t.texture = new Texture2D((int)inset.width, (int)inset.height);
 		t.texture.name = name;
 		t.pixelInset = inset;

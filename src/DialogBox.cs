@@ -662,8 +662,6 @@ public class DialogBox : MonoBehaviour
 		if ((parentObject != null))
 		{
 			transform.parent = parentObject;
-			// The box is parked at x -1 while closed; it slides with the button from the button's x.
-			transform.localPosition = new Vector3(0, transform.localPosition.y, transform.localPosition.z);
 			dm.SetOffsetX(offset, -1);
 			// The pixel offset is converted to a viewport fraction. Example: 260 px on a 1040 px
 			// wide screen gives 0.25.

@@ -103,8 +103,9 @@ public static class Engine {
 	public static void Frame() {
 		Time.time = frame / 60f;
 		Time.deltaTime = 1 / 60f;
+		// A script starts the first frame its object is active when its turn comes.
 		foreach (Component c in Scripts())
-			if (!c.started) {
+			if (!c.started && c.gameObject.activeSelf) {
 				c.started = true;
 				Call(c, "Start");
 			}

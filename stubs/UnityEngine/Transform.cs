@@ -26,7 +26,7 @@ public class Transform : Component {
 			parentTransform = value;
 			if (value != null)
 				value.children.Add(this);
-			localScl = value == null ? worldScl : new Vector3(worldScl.x / value.worldScl.x, worldScl.y / value.worldScl.y, worldScl.z / value.worldScl.z);
+			localScl = value == null ? worldScl : Unscale(worldScl, value.worldScl);
 			SetWorld(worldPos, worldRot);
 		}
 	}
@@ -110,8 +110,7 @@ public class Transform : Component {
 		} else {
 			Quaternion inverse = Quaternion.Inverse(parentTransform.worldRot);
 			Vector3 p = inverse * (pos - parentTransform.worldPos);
-			Vector3 s = parentTransform.worldScl;
-			localPos = new Vector3(p.x / s.x, p.y / s.y, p.z / s.z);
+			localPos = Unscale(p, parentTransform.worldScl);
 			localRot = inverse * rot;
 		}
 		worldScl = parentTransform == null ? localScl : Vector3.Scale(parentTransform.worldScl, localScl);
@@ -141,6 +140,11 @@ public class Transform : Component {
 		}
 		foreach (Transform child in children)
 			child.UpdateWorld();
+	}
+
+	// Divides by a scale; a zero axis inverts to 0, as in Unity.
+	static Vector3 Unscale(Vector3 v, Vector3 s) {
+		return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 	}
 
 	static float Wrap(float angle) {
