@@ -33,7 +33,7 @@ public static class Host {
 
 	public static void Play(string script) { Play(script.Split('\n')); }
 
-	// One line of the input script; each event takes a frame, a tap two, a wait as many as it lasts.
+	// One line of the input script; each event takes a frame (an editor's down two), a tap two or three, a wait as many as it lasts.
 	public static void Event(string line) {
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#"))
