@@ -38,7 +38,7 @@ public static class Host {
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#"))
 			return;
-		if (w[0] == "down" || w[0] == "move" || w[0] == "up") {
+		if (w[0] == "down" || w[0] == "move" || w[0] == "up" || w[0] == "cancel") {
 			Vector2 p = new Vector2(float.Parse(w[1]), float.Parse(w[2]));
 			if (Engine.platform == RuntimePlatform.WindowsEditor) {
 				// The pointer moves to its point for a frame before it presses there.
@@ -48,7 +48,7 @@ public static class Host {
 				}
 				Engine.SetMouse(p, w[0] == "down", w[0] == "up");
 			} else
-				Engine.SetTouch(w.Length > 3 ? int.Parse(w[3]) : 0, w[0] == "down" ? TouchPhase.Began : w[0] == "move" ? TouchPhase.Moved : TouchPhase.Ended, p);
+				Engine.SetTouch(w.Length > 3 ? int.Parse(w[3]) : 0, w[0] == "down" ? TouchPhase.Began : w[0] == "move" ? TouchPhase.Moved : w[0] == "up" ? TouchPhase.Ended : TouchPhase.Canceled, p);
 			Engine.Frame();
 		} else if (w[0] == "tap") {
 			Event("down " + w[1] + " " + w[2]);

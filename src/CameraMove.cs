@@ -371,6 +371,9 @@ public class CameraMove : MonoBehaviour
     {
         transform.position = startPos;
         lastZoom = 0;
+        Vector3 zoomPosition = zoom.transform.position;
+        zoomPosition.y = zoomMaxMoveY / 2.0f;
+        zoom.transform.position = zoomPosition;
         totalZoomFactor = 0.5f;
         transform.rotation = Quaternion.identity;
         this.Move(Vector3.zero);

@@ -177,7 +177,7 @@ public class DialogBox : MonoBehaviour
 				}
 				else
 				{
-					if ((isDimmedIn))
+					if ((isDimmedIn && !isDimmingOut))
 					{
 						if ((((bool)(((GUIElement)(forwardButton)).HitTest(gI.touchPosition[0])))))
 						{

@@ -179,7 +179,7 @@ public class GameInput : MonoBehaviour
 						touchPositionDelta[touch.fingerId] = touch.deltaPosition;	
 						currentTouchX = touch;
 					} 
-					else if (touch.phase == TouchPhase.Ended)
+					else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						isTouchUp[touch.fingerId] = true;
 						touchPosition[touch.fingerId] = touch.position;
@@ -363,7 +363,7 @@ public class GameInput : MonoBehaviour
 	private void DropDrag()
 	{
 		// Both -1 means no valid tile was reached, so the piece goes back off the board.
-		if(dragTileX == -1 && dragTileZ == -1)
+		if(dragTileX == -1 && dragTileZ == -1 && dragged.tag != "Aim")
 		{
 			g.PutOffboard(dragged);
 			state.PlaySound(1);

@@ -5,9 +5,9 @@ public class HintHand2D : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Texture2D[] textures;
 
-    private UnityEngine.Vector2 maxPoint;
+    private UnityEngine.Vector3 maxPoint;
 
-    private UnityEngine.Vector2 minPoint;
+    private UnityEngine.Vector3 minPoint;
 
     private UnityEngine.GUITexture tex;
 

@@ -267,11 +267,11 @@ public class Laser : UnityEngine.MonoBehaviour
             // The factor 2 makes the turn take about half a second.
             this.foot.rotation = UnityEngine.Quaternion.Slerp(this.footFromAnimatonRotation, this.footTowardsAnimatonRotation, (UnityEngine.Time.time - this.animationStartTime) * 2);
             this.laserCannon.rotation = UnityEngine.Quaternion.Slerp(this.cannonFromAnimatonRotation, this.cannonTowardsAnimatonRotation, (UnityEngine.Time.time - this.animationStartTime) * 2);
-            // The foot and the cannon must both be within 0.01 in Euler angles before the pose is
+            // The foot and the cannon must both be within 0.01 degrees before the pose is
             // snapped and the first shot is fired.
-            if (!(((this.foot).rotation.eulerAngles - this.footTowardsAnimatonRotation.eulerAngles).magnitude >= 0.01f))
+            if (!(UnityEngine.Quaternion.Angle((this.foot).rotation, this.footTowardsAnimatonRotation) >= 0.01f))
             {
-                if (!(((this.laserCannon).rotation.eulerAngles - this.cannonTowardsAnimatonRotation.eulerAngles).magnitude >= 0.01f))
+                if (!(UnityEngine.Quaternion.Angle((this.laserCannon).rotation, this.cannonTowardsAnimatonRotation) >= 0.01f))
                 {
                     this.foot.rotation = this.footTowardsAnimatonRotation;
                     this.laserCannon.rotation = this.cannonTowardsAnimatonRotation;
@@ -550,7 +550,7 @@ public class Laser : UnityEngine.MonoBehaviour
             this.currentMirrorReferenceID--;
             this.crossConnectOuterVector = UnityEngine.Vector3.zero;
         }
-        this.mirrorReferences[this.currentMirrorReferenceID].SetDisconnected();
+        this.mirrorReferences[this.currentMirrorReferenceID].SetDisconnected(wasCrossConnected);
         this.mirrorReferences[this.currentMirrorReferenceID] = null;
         this.currentMirrorReferenceID--;
         this.vertexCount--;

@@ -109,6 +109,9 @@ public class Levels : UnityEngine.MonoBehaviour {
             this.lastPositionTime = UnityEngine.Time.time;
             // Touch deltas are doubled so the carousel moves faster than the finger.
             this.lastPositionDelta = this.gI.touchPositionDelta[0] * 2;
+            // Past the first or the last box the carousel goes less than half a step, so it snaps
+            // back to that box.
+            this.lastPositionDelta.x = UnityEngine.Mathf.Clamp(this.lastPositionDelta.x, stepSizeLimit - stepSize / 2 + 1 - this.currentPosition, stepSize / 2 - 1 - this.currentPosition);
             this.smoothOutDelta = this.lastPositionDelta;
             this.Move(this.lastPositionDelta);
             this.isSmoothingOut = false;
@@ -117,6 +120,7 @@ public class Levels : UnityEngine.MonoBehaviour {
         } else if (this.isSmoothingOut)
             if (!(UnityEngine.Mathf.Abs(this.smoothOutDelta.x) <= 5) && !(this.currentPosition > 1) && !(this.currentPosition < stepSizeLimit - 1)) {
                 this.smoothOutDelta /= 1.05f;
+                this.smoothOutDelta.x = UnityEngine.Mathf.Clamp(this.smoothOutDelta.x, stepSizeLimit - stepSize / 2 + 1 - this.currentPosition, stepSize / 2 - 1 - this.currentPosition);
                 this.Move(this.smoothOutDelta);
                 this.lastPositionDelta = this.smoothOutDelta;
             } else {

@@ -77,8 +77,8 @@ public class Mirror : UnityEngine.MonoBehaviour {
                 animationStartTime) * 2);
             // Snap to the exact target once both the foot and the ankle are within 0.01 degrees,
             // then run the connection the animation was started for.
-            if (!((this.foot.rotation.eulerAngles - this.footTowardsAnimatonRotation.eulerAngles).magnitude >= 0.01f))
-                if (!((this.ankle.rotation.eulerAngles - this.ankleTowardsAnimatonRotation.eulerAngles).magnitude >= 0.01f)) {
+            if (!(UnityEngine.Quaternion.Angle(this.foot.rotation, this.footTowardsAnimatonRotation) >= 0.01f))
+                if (!(UnityEngine.Quaternion.Angle(this.ankle.rotation, this.ankleTowardsAnimatonRotation) >= 0.01f)) {
                     this.foot.rotation = this.footTowardsAnimatonRotation;
                     this.ankle.rotation = this.ankleTowardsAnimatonRotation;
                     this.isAnimated = false;
@@ -333,14 +333,14 @@ public class Mirror : UnityEngine.MonoBehaviour {
         this.crossConnectVector = UnityEngine.Vector3.zero;
         this.crossConnectedLaserID = -1;
     }
-    public void SetDisconnected() {
+    public void SetDisconnected(bool wasCrossConnected) {
         this.crossConnectedLaserID = -1;
         this.crossConnectVector = UnityEngine.Vector3.zero;
         // Removes only the most recently connected laser, so disconnects must happen in reverse
         // order of connecting.
         this.laserIDs[this.laserCount - 1] = -1;
         this.laserCount--;
-        this.g.mirrorUsedCountCurrent--;
+        if (!wasCrossConnected) this.g.mirrorUsedCountCurrent--;
     }
     public UnityEngine.Vector3 GetMirrorPlaneAimPoint() {
         // The point 0.25 units in front of the mirror plane is what other pieces aim at.

@@ -9,8 +9,8 @@ public class SelectedTile : MonoBehaviour {
 	/*
 	type:
 	0 - disabled
-	1 - allowed
-	2 - not allowed
+	1 - not allowed
+	2 - allowed
 	*/
 	
 	

@@ -51,6 +51,8 @@ public class MenuTests {
 	public void CarouselStopsAtTheFirstAndTheLastLevel(string prefs, int swipe, int centre) {
 		using (Play play = new Play(prefs)) {
 			play.Start(1).Input("wait 0.1\n" + Swipe(swipe) + Swipe(swipe));
+			// A flick whose doubled move is more than half a step in one frame.
+			play.Input("down 640 400\nmove " + (640 + 2 * swipe) + " 400\nup " + (640 + 2 * swipe) + " 400\nwait 2");
 			Assert.Equal(centre, Play.Find<Levels>("Levels").centerPosition);
 			Assert.Equal(0, Boxes()[(centre + 1).ToString()].transform.position.x, 2);
 		}

@@ -24,6 +24,8 @@ public class PlayingTests {
 			play.Input(Play.Drag(Play.Pixel(placed.foot.gameObject), Play.Pixel(8, 1)) + "wait 0.5");
 			Assert.Same(placed, g.tileInstances[8, 1].GetMirror());
 			Assert.True(g.tileInstances[6, 1].IsEmpty(0));
+			play.Input(Play.Drag(Play.Pixel(placed.foot.gameObject), Play.Pixel(12, 1)).Replace("up", "cancel") + "wait 0.5");
+			Assert.Same(placed, g.tileInstances[12, 1].GetMirror());
 			play.Input(Stock("Mirror180", new Vector2(1200, 650)) + "wait 0.5");
 			Assert.Equal("1", Count("Mirror180"));
 			Assert.Equal(1, g.offboardIndexMirror180.length);

@@ -126,7 +126,7 @@ public static class Engine {
 				destroys.Remove(d);
 				DestroyNow(d.Key);
 			}
-		touches = Array.FindAll(touches, t => t.phase != TouchPhase.Ended);
+		touches = Array.FindAll(touches, t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled);
 		for (int i = 0; i < touches.Length; i++) {
 			touches[i].phase = TouchPhase.Stationary;
 			touches[i].deltaPosition = Vector2.zero;

@@ -137,6 +137,12 @@ public struct Quaternion {
 
 	internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
+	// Degrees of the turn from a to b, in 0 .. 180.
+	public static float Angle(Quaternion a, Quaternion b) {
+		Quaternion d = Inverse(a) * b;
+		return (float)(Math.Atan2(new Vector3(d.x, d.y, d.z).magnitude, Math.Abs(d.w)) * 360 / Math.PI);
+	}
+
 	internal static Quaternion LookRotation(Vector3 forward, Vector3 up) {
 		Vector3 f = forward.normalized;
 		if (f == Vector3.zero)

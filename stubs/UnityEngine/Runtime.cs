@@ -12,7 +12,7 @@ public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
 
 public enum SystemLanguage { Catalan, Dutch, English, French, German, Italian, Portuguese, Russian, Spanish }
 
-public enum TouchPhase { Began, Moved, Stationary, Ended }
+public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 public enum KeyCode { UpArrow, DownArrow, RightArrow }
 
