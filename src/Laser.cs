@@ -93,13 +93,13 @@ public class Laser : UnityEngine.MonoBehaviour
 
     private bool isAnimated;
 
-    private UnityEngine.Quaternion footTowardsAnimatonRotation;
+    private UnityEngine.Quaternion footTowardsAnimationRotation;
 
-    private UnityEngine.Quaternion cannonTowardsAnimatonRotation;
+    private UnityEngine.Quaternion cannonTowardsAnimationRotation;
 
-    private UnityEngine.Quaternion footFromAnimatonRotation;
+    private UnityEngine.Quaternion footFromAnimationRotation;
 
-    private UnityEngine.Quaternion cannonFromAnimatonRotation;
+    private UnityEngine.Quaternion cannonFromAnimationRotation;
 
     private float animationStartTime;
 
@@ -112,11 +112,11 @@ public class Laser : UnityEngine.MonoBehaviour
     {
         this.g = (Game)(UnityEngine.GameObject.Find("/Game").GetComponent(typeof(Game)));
         this.gI = (GameInput)(UnityEngine.GameObject.Find("/GameInput").GetComponent(typeof(GameInput)));
-        this.lineRenderer = (UnityEngine.LineRenderer)((UnityEngine.Transform)transform).GetComponent(typeof(UnityEngine.LineRenderer));
+        this.lineRenderer = (UnityEngine.LineRenderer)transform.GetComponent(typeof(UnityEngine.LineRenderer));
         this.foot = transform.parent.transform;
         this.laserCannon = transform;
-        this.selector = this.g.SetupSelector((this.foot).gameObject, (this.foot).gameObject.tag);
-        OffboardHandler offb = (OffboardHandler)(this.foot).gameObject.AddComponent(typeof(OffboardHandler));
+        this.selector = this.g.SetupSelector(this.foot.gameObject, this.foot.gameObject.tag);
+        OffboardHandler offb = (OffboardHandler)this.foot.gameObject.AddComponent(typeof(OffboardHandler));
         offb.selector = this.selector;
         UnityEngine.GameObject lineRendererGo = (UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.lineRendererPrefab));
         lineRendererGo.transform.parent = this.foot;
@@ -124,10 +124,10 @@ public class Laser : UnityEngine.MonoBehaviour
         UnityEngine.GameObject lineRendererBlockedGo = (UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.lineRendererPrefab));
         lineRendererBlockedGo.transform.parent = this.foot;
         this.lineRendererBlocked = (UnityEngine.LineRenderer)lineRendererBlockedGo.GetComponent(typeof(UnityEngine.LineRenderer));
-        ((UnityEngine.Renderer)this.lineRenderer).material = this.lineRendererMaterials[this.g.laserIndex];
-        ((UnityEngine.Renderer)this.lineRendererBlocked).material = this.lineRendererMaterials[4];
-        (this.foot).renderer.material = this.meshRendererMaterials[this.g.laserIndex];
-        (this.laserCannon).renderer.material = this.meshRendererMaterials[this.g.laserIndex];
+        this.lineRenderer.material = this.lineRendererMaterials[this.g.laserIndex];
+        this.lineRendererBlocked.material = this.lineRendererMaterials[4];
+        this.foot.renderer.material = this.meshRendererMaterials[this.g.laserIndex];
+        this.laserCannon.renderer.material = this.meshRendererMaterials[this.g.laserIndex];
         // Slot 0 stays empty because index 0 stands for the cannon, so the chain holds at most 29
         // mirrors.
         this.mirrorReferences = new Mirror[30];
@@ -142,20 +142,19 @@ public class Laser : UnityEngine.MonoBehaviour
     {
         this.state = (State)(UnityEngine.GameObject.Find("/State(Clone)").GetComponent(typeof(State)));
         this.lineRenderer.SetVertexCount(this.vertexCount);
-        this.lineRenderer.SetPosition(0, ((UnityEngine.Transform)transform).position);
+        this.lineRenderer.SetPosition(0, transform.position);
     }
 
     public virtual void Update()
     {
         if (this.gI.selected != null && this.gI.hitTransform != null && this.gI.selected == this.transform.parent.transform)
         {
-            if (this.g.editorMode && (this.gI.hitTransform).tag == "Mirror")
+            if (this.g.editorMode && this.gI.hitTransform.tag == "Mirror")
             {
                 UnityEngine.Vector3 mirrorAimPoint;
-                mirrorAimPoint = UnityEngine.Vector3.zero;
-                if ((this.gI.hitTransform).tag == "Mirror")
+                if (this.gI.hitTransform.tag == "Mirror")
                 {
-                    mirrorAimPoint = ((Mirror)(this.gI.hitTransform).GetComponentInChildren(typeof(Mirror))).transform.position + ((Mirror)(this.gI.hitTransform).GetComponentInChildren(typeof(Mirror))).transform.forward * 0.25f;
+                    mirrorAimPoint = ((Mirror)this.gI.hitTransform.GetComponentInChildren(typeof(Mirror))).transform.position + ((Mirror)this.gI.hitTransform.GetComponentInChildren(typeof(Mirror))).transform.forward * 0.25f;
                 }
                 else
                 {
@@ -169,7 +168,7 @@ public class Laser : UnityEngine.MonoBehaviour
                 this.isDirty = true;
                 this.state.PlaySound(0);
             }
-            else if (this.g.editorMode && (this.gI.hitTransform).tag == "FieldTile")
+            else if (this.g.editorMode && this.gI.hitTransform.tag == "FieldTile")
             {
                 // The old tile is cleared only after the target tile is found empty; if it is not,
                 // nothing moves.
@@ -191,7 +190,7 @@ public class Laser : UnityEngine.MonoBehaviour
                     this.tileX = this.gI.hitTileX;
                     this.tileZ = this.gI.hitTileZ;
                     this.isDirty = true;
-                    this.g.tileInstances[this.tileX, this.tileZ].Set(this.level, (this.foot).gameObject);
+                    this.g.tileInstances[this.tileX, this.tileZ].Set(this.level, this.foot.gameObject);
                     this.state.PlaySound(0);
                 }
                 else
@@ -199,7 +198,7 @@ public class Laser : UnityEngine.MonoBehaviour
                     this.state.PlaySound(1);
                 }
             }
-            else if ((this.gI.hitTransform).tag != "Laser")
+            else if (this.gI.hitTransform.tag != "Laser")
             {
                 this.state.PlaySound(1);
             }
@@ -218,18 +217,18 @@ public class Laser : UnityEngine.MonoBehaviour
                 this.isBeamAnimated = false;
                 if (this.hitType == typeReceiver)
                 {
-                    ((Receiver)(this.hit.collider).GetComponent(typeof(Receiver))).Explode(this.destination - this.source, this.id);
-                    this.source = (this.hit.collider).transform.position;
+                    ((Receiver)this.hit.collider.GetComponent(typeof(Receiver))).Explode(this.destination - this.source, this.id);
+                    this.source = this.hit.collider.transform.position;
                     this.ShootBeam(false);
                 }
                 else if (this.hitType == typeCrossMirror)
                 {
-                    this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)(this.hit.transform).GetComponentInChildren(typeof(Mirror));
+                    this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)this.hit.transform.GetComponentInChildren(typeof(Mirror));
                     this.mirrorReferences[this.currentMirrorReferenceID].SetConnected(this.id);
                 }
                 else if (this.hitType == typeCrossMirrorContinued)
                 {
-                    this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)(this.hit.transform).GetComponentInChildren(typeof(Mirror));
+                    this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)this.hit.transform.GetComponentInChildren(typeof(Mirror));
                     this.mirrorReferences[this.currentMirrorReferenceID].SetConnectedContinued(this.id);
                     this.mirrorReferences[this.currentMirrorReferenceID].CrossConnectToMirror(this.GetCrossConnectVector(), this.id);
                 }
@@ -253,9 +252,9 @@ public class Laser : UnityEngine.MonoBehaviour
         // clear.
         if (this.firstBlockedMirrorReferenceID <= this.currentMirrorReferenceID)
         {
-            UnityEngine.Color blockedColor = ((UnityEngine.Renderer)this.lineRendererBlocked).material.color;
+            UnityEngine.Color blockedColor = this.lineRendererBlocked.material.color;
             blockedColor.a = UnityEngine.Mathf.Lerp(0.1f, 0.7f, UnityEngine.Mathf.PingPong(UnityEngine.Time.time, 1));
-            ((UnityEngine.Renderer)this.lineRendererBlocked).material.color = blockedColor;
+            this.lineRendererBlocked.material.color = blockedColor;
         }
         if (this.isDirty)
         {
@@ -265,16 +264,16 @@ public class Laser : UnityEngine.MonoBehaviour
         if (this.isAnimated)
         {
             // The factor 2 makes the turn take about half a second.
-            this.foot.rotation = UnityEngine.Quaternion.Slerp(this.footFromAnimatonRotation, this.footTowardsAnimatonRotation, (UnityEngine.Time.time - this.animationStartTime) * 2);
-            this.laserCannon.rotation = UnityEngine.Quaternion.Slerp(this.cannonFromAnimatonRotation, this.cannonTowardsAnimatonRotation, (UnityEngine.Time.time - this.animationStartTime) * 2);
+            this.foot.rotation = UnityEngine.Quaternion.Slerp(this.footFromAnimationRotation, this.footTowardsAnimationRotation, (UnityEngine.Time.time - this.animationStartTime) * 2);
+            this.laserCannon.rotation = UnityEngine.Quaternion.Slerp(this.cannonFromAnimationRotation, this.cannonTowardsAnimationRotation, (UnityEngine.Time.time - this.animationStartTime) * 2);
             // The foot and the cannon must both be within 0.01 degrees before the pose is
             // snapped and the first shot is fired.
-            if (!(UnityEngine.Quaternion.Angle((this.foot).rotation, this.footTowardsAnimatonRotation) >= 0.01f))
+            if (UnityEngine.Quaternion.Angle(this.foot.rotation, this.footTowardsAnimationRotation) < 0.01f)
             {
-                if (!(UnityEngine.Quaternion.Angle((this.laserCannon).rotation, this.cannonTowardsAnimatonRotation) >= 0.01f))
+                if (UnityEngine.Quaternion.Angle(this.laserCannon.rotation, this.cannonTowardsAnimationRotation) < 0.01f)
                 {
-                    this.foot.rotation = this.footTowardsAnimatonRotation;
-                    this.laserCannon.rotation = this.cannonTowardsAnimatonRotation;
+                    this.foot.rotation = this.footTowardsAnimationRotation;
+                    this.laserCannon.rotation = this.cannonTowardsAnimationRotation;
                     this.isAnimated = false;
                     // Marks the chain as unblocked before the first shot.
                     this.firstBlockedMirrorReferenceID = this.currentMirrorReferenceID + 1;
@@ -289,7 +288,7 @@ public class Laser : UnityEngine.MonoBehaviour
         bool canConnect = false;
         // Slot 0 is the cannon itself, so an empty chain accepts any mirror; otherwise only the
         // mirror at the chain's end can connect, and only while nothing is blocked.
-        if (this.currentMirrorReferenceID == 0 || this.mirrorReferences[this.currentMirrorReferenceID] == (Mirror)(this.g.mirrorInstances[mirrorID]).GetComponentInChildren(typeof(Mirror)) && this.firstBlockedMirrorReferenceID > this.currentMirrorReferenceID)
+        if (this.currentMirrorReferenceID == 0 || this.mirrorReferences[this.currentMirrorReferenceID] == (Mirror)this.g.mirrorInstances[mirrorID].GetComponentInChildren(typeof(Mirror)) && this.firstBlockedMirrorReferenceID > this.currentMirrorReferenceID)
         {
             canConnect = true;
         }
@@ -316,7 +315,7 @@ public class Laser : UnityEngine.MonoBehaviour
         {
             this.source = transform.position;
             this.currentMirrorReferenceID++;
-            this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)(this.g.mirrorInstances[mirrorID]).GetComponentInChildren(typeof(Mirror));
+            this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)this.g.mirrorInstances[mirrorID].GetComponentInChildren(typeof(Mirror));
             this.AimAtFirstMirror(this.mirrorReferences[this.currentMirrorReferenceID].GetMirrorPlaneAimPoint());
         }
         else
@@ -325,7 +324,7 @@ public class Laser : UnityEngine.MonoBehaviour
             this.currentMirrorReferenceID++;
             if (mirrorID != -1)
             {
-                this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)(this.g.mirrorInstances[mirrorID]).GetComponentInChildren(typeof(Mirror));
+                this.mirrorReferences[this.currentMirrorReferenceID] = (Mirror)this.g.mirrorInstances[mirrorID].GetComponentInChildren(typeof(Mirror));
             }
             this.firstBlockedMirrorReferenceID = this.currentMirrorReferenceID + 1;
             this.ShootBeam(true);
@@ -336,14 +335,14 @@ public class Laser : UnityEngine.MonoBehaviour
     {
         // The target pose is found by really turning the transforms, then both are put back so
         // that Update can slerp between the two poses.
-        this.footFromAnimatonRotation = this.foot.rotation;
-        this.cannonFromAnimatonRotation = this.laserCannon.rotation;
+        this.footFromAnimationRotation = this.foot.rotation;
+        this.cannonFromAnimationRotation = this.laserCannon.rotation;
         this.foot.LookAt(new UnityEngine.Vector3(aimPoint.x, this.foot.position.y, aimPoint.z));
         this.laserCannon.LookAt(aimPoint);
-        this.footTowardsAnimatonRotation = this.foot.rotation;
-        this.cannonTowardsAnimatonRotation = this.laserCannon.rotation;
-        this.foot.rotation = this.footFromAnimatonRotation;
-        this.laserCannon.rotation = this.cannonFromAnimatonRotation;
+        this.footTowardsAnimationRotation = this.foot.rotation;
+        this.cannonTowardsAnimationRotation = this.laserCannon.rotation;
+        this.foot.rotation = this.footFromAnimationRotation;
+        this.laserCannon.rotation = this.cannonFromAnimationRotation;
         this.animationStartTime = UnityEngine.Time.time;
         this.isAnimated = true;
     }
@@ -358,7 +357,6 @@ public class Laser : UnityEngine.MonoBehaviour
     {
         UnityEngine.Vector3 castSource = this.currentMirrorReferenceID == 1 ? transform.position : this.mirrorReferences[this.currentMirrorReferenceID - 1].GetMirrorPlaneAimPoint();
         UnityEngine.Vector3 castDestination;
-        castDestination = UnityEngine.Vector3.zero;
         if (this.crossConnectOuterVector != UnityEngine.Vector3.zero)
         {
             // The outer direction is cast 25 units out, which stays inside maxLaserLength of 30.
@@ -377,14 +375,13 @@ public class Laser : UnityEngine.MonoBehaviour
             this.lineRenderer.SetPosition(this.vertexCount - 1, castSource);
         }
         // The cast starts at source but takes its direction from castSource to castDestination, so
-        // source must already sit on that segment; layer numbers are masked to 0..31 so the shift
-        // stays inside an int.
-        UnityEngine.Physics.Raycast(this.source, castDestination - castSource, out this.hit, maxLaserLength, 1 << (GameInput.laserableLayer & 31) | 1 << (GameInput.tileLayer & 31));
+        // source must already sit on that segment.
+        UnityEngine.Physics.Raycast(this.source, castDestination - castSource, out this.hit, maxLaserLength, 1 << GameInput.laserableLayer | 1 << GameInput.tileLayer);
         if (this.hit.collider != null)
         {
             // A cross connection accepts any mirror plane the beam meets; a normal shot accepts
             // only the mirror stored at the current reference slot.
-            if ((this.hit.collider).tag == "MirrorPlane" && (this.crossConnectOuterVector != UnityEngine.Vector3.zero || (Mirror)(this.hit.collider).GetComponent(typeof(Mirror)) == this.mirrorReferences[this.currentMirrorReferenceID]))
+            if (this.hit.collider.tag == "MirrorPlane" && (this.crossConnectOuterVector != UnityEngine.Vector3.zero || (Mirror)this.hit.collider.GetComponent(typeof(Mirror)) == this.mirrorReferences[this.currentMirrorReferenceID]))
             {
                 Mirror hitMirror = (Mirror)this.hit.collider.GetComponent(typeof(Mirror));
                 if (this.crossConnectOuterVector != UnityEngine.Vector3.zero)
@@ -418,9 +415,9 @@ public class Laser : UnityEngine.MonoBehaviour
                     this.destination = hitMirror.GetMirrorPlaneAimPoint();
                 }
             }
-            else if ((this.hit.collider).tag == "Receiver")
+            else if (this.hit.collider.tag == "Receiver")
             {
-                if (((Receiver)(this.hit.collider).GetComponent(typeof(Receiver))).laserID == this.id)
+                if (((Receiver)this.hit.collider.GetComponent(typeof(Receiver))).laserID == this.id)
                 {
                     this.hitType = typeReceiver;
                 }
@@ -497,14 +494,14 @@ public class Laser : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Validate()
     {
-        bool hasColission = false;
+        bool hasCollision = false;
         this.lineRenderer.SetVertexCount(1);
-        this.lineRenderer.SetPosition(0, ((UnityEngine.Transform)transform).position);
+        this.lineRenderer.SetPosition(0, transform.position);
         for (int i = 1; i <= this.currentMirrorReferenceID; i++)
         {
             UnityEngine.Vector3 castSource = i == 1 ? transform.position : this.mirrorReferences[i - 1].GetMirrorPlaneAimPoint();
             UnityEngine.Vector3 castDestination = this.mirrorReferences[i].GetMirrorPlaneAimPoint();
-            if (UnityEngine.Physics.Raycast(castSource, castDestination - castSource, out this.hit, maxLaserLength, 1 << (GameInput.laserableLayer & 31) | 1 << (GameInput.tileLayer & 31)) && (this.hit.collider).tag == "MirrorPlane" && ((Mirror)(this.hit.collider).GetComponent(typeof(Mirror))) == this.mirrorReferences[i])
+            if (UnityEngine.Physics.Raycast(castSource, castDestination - castSource, out this.hit, maxLaserLength, 1 << GameInput.laserableLayer | 1 << GameInput.tileLayer) && this.hit.collider.tag == "MirrorPlane" && ((Mirror)this.hit.collider.GetComponent(typeof(Mirror))) == this.mirrorReferences[i])
             {
                 this.lineRenderer.SetVertexCount(i + 1);
                 this.lineRenderer.SetPosition(i, castDestination);
@@ -515,7 +512,7 @@ public class Laser : UnityEngine.MonoBehaviour
             }
             else
             {
-                hasColission = true;
+                hasCollision = true;
                 this.firstBlockedMirrorReferenceID = i;
                 this.lineRenderer.SetVertexCount(i + 1);
                 this.lineRenderer.SetPosition(i, this.hit.point);
@@ -533,7 +530,7 @@ public class Laser : UnityEngine.MonoBehaviour
                 i = this.currentMirrorReferenceID + 1;
             }
         }
-        if (!hasColission)
+        if (!hasCollision)
         {
             this.lineRendererBlocked.SetVertexCount(0);
         }
@@ -577,7 +574,7 @@ public class Laser : UnityEngine.MonoBehaviour
         string referenceString = string.Empty;
         for (int i = 1; i <= this.currentMirrorReferenceID; i++)
         {
-            referenceString = ((string)(referenceString) + (this.mirrorReferences[i].id) + ("."));
+            referenceString = referenceString + this.mirrorReferences[i].id + ".";
         }
         return referenceString;
     }
@@ -588,7 +585,7 @@ public class Laser : UnityEngine.MonoBehaviour
         // unchanged, and the count goes to restoredMirrorReferenceID.
         for (int i = 1, start = 0, index = referenceString.IndexOf(".", 0); index != -1; this.restoredMirrorReferenceID++, start = index + 1, index = referenceString.IndexOf(".", start), i++)
         {
-            this.mirrorReferences[i] = (Mirror)(this.g.mirrorInstances[UnityBuiltins.parseInt(referenceString.Substring(start, index - start))]).GetComponentInChildren(typeof(Mirror));
+            this.mirrorReferences[i] = (Mirror)this.g.mirrorInstances[UnityBuiltins.parseInt(referenceString.Substring(start, index - start))].GetComponentInChildren(typeof(Mirror));
         }
     }
 

@@ -20,11 +20,8 @@ public class Mirror : UnityEngine.MonoBehaviour {
     public bool isDragged;
     public bool isConnecting;
     private bool isActive = true;
-    /** static */
     private static int animationTowardsTypeLaser;
-    /** static */
     private static int animationTowardsTypeMirror = 1;
-    /** static */
     private static int animationTowardsTypeTurn = 2;
     private int laserCount;
     private GameInput gI;
@@ -39,10 +36,10 @@ public class Mirror : UnityEngine.MonoBehaviour {
     private int animationTowardsType;
     private int animationConnectToMirrorID;
     private int animationConnectToLaserID;
-    private UnityEngine.Quaternion footTowardsAnimatonRotation;
-    private UnityEngine.Quaternion ankleTowardsAnimatonRotation;
-    private UnityEngine.Quaternion footFromAnimatonRotation;
-    private UnityEngine.Quaternion ankleFromAnimatonRotation;
+    private UnityEngine.Quaternion footTowardsAnimationRotation;
+    private UnityEngine.Quaternion ankleTowardsAnimationRotation;
+    private UnityEngine.Quaternion footFromAnimationRotation;
+    private UnityEngine.Quaternion ankleFromAnimationRotation;
     private float animationStartTime;
     private bool isTurnTooFar;
     public void Awake() {
@@ -71,16 +68,16 @@ public class Mirror : UnityEngine.MonoBehaviour {
         if (this.isAnimated) {
             // A factor of 2 makes the slerp finish in half a second; afterwards the factor goes
             // past 1, which Slerp clamps to the target.
-            this.foot.rotation = UnityEngine.Quaternion.Slerp(this.footFromAnimatonRotation, this.footTowardsAnimatonRotation, (UnityEngine.Time.time - this.
+            this.foot.rotation = UnityEngine.Quaternion.Slerp(this.footFromAnimationRotation, this.footTowardsAnimationRotation, (UnityEngine.Time.time - this.
                 animationStartTime) * 2);
-            this.ankle.rotation = UnityEngine.Quaternion.Slerp(this.ankleFromAnimatonRotation, this.ankleTowardsAnimatonRotation, (UnityEngine.Time.time - this.
+            this.ankle.rotation = UnityEngine.Quaternion.Slerp(this.ankleFromAnimationRotation, this.ankleTowardsAnimationRotation, (UnityEngine.Time.time - this.
                 animationStartTime) * 2);
             // Snap to the exact target once both the foot and the ankle are within 0.01 degrees,
             // then run the connection the animation was started for.
-            if (!(UnityEngine.Quaternion.Angle(this.foot.rotation, this.footTowardsAnimatonRotation) >= 0.01f))
-                if (!(UnityEngine.Quaternion.Angle(this.ankle.rotation, this.ankleTowardsAnimatonRotation) >= 0.01f)) {
-                    this.foot.rotation = this.footTowardsAnimatonRotation;
-                    this.ankle.rotation = this.ankleTowardsAnimatonRotation;
+            if (UnityEngine.Quaternion.Angle(this.foot.rotation, this.footTowardsAnimationRotation) < 0.01f)
+                if (UnityEngine.Quaternion.Angle(this.ankle.rotation, this.ankleTowardsAnimationRotation) < 0.01f) {
+                    this.foot.rotation = this.footTowardsAnimationRotation;
+                    this.ankle.rotation = this.ankleTowardsAnimationRotation;
                     this.isAnimated = false;
                     if (this.animationTowardsType == animationTowardsTypeLaser)
                         this.ConnectToLaser(this.animationConnectToLaserID);
@@ -133,7 +130,7 @@ public class Mirror : UnityEngine.MonoBehaviour {
         // On a pillar the mirror stands one level above it; otherwise at level 0.
         if (this.g.tileInstances[newTileX, newTileZ].IsPillar())
             newLevel = this.g.tileInstances[newTileX, newTileZ].GetPillar().level + 1;
-        this.level += newLevel - this.level;
+        this.level = newLevel;
         this.SetYPos();
         var pos = this.foot.position;
         pos.x = this.g.tileInstances[newTileX, newTileZ].position.x;
@@ -171,18 +168,18 @@ public class Mirror : UnityEngine.MonoBehaviour {
     public void LookAtTarget(UnityEngine.Vector3 aimPoint, int animationTowardsT, int mirrorID, int laserID, bool is180Turn) {
         // The target rotations are found by using LookAt and then restoring the current rotations;
         // Update then interpolates between the two sets.
-        this.footFromAnimatonRotation = this.foot.rotation;
-        this.ankleFromAnimatonRotation = this.ankle.rotation;
+        this.footFromAnimationRotation = this.foot.rotation;
+        this.ankleFromAnimationRotation = this.ankle.rotation;
         // A 180 degree turn is ambiguous, so the foot aims along its own right vector to fix which
         // way it turns.
         if (is180Turn)
             this.foot.LookAt(new UnityEngine.Vector3((this.foot.position + this.foot.right).x, this.foot.position.y, (this.foot.position + this.foot.right).z));
         else this.foot.LookAt(new UnityEngine.Vector3(aimPoint.x, this.foot.position.y, aimPoint.z));
         this.ankle.LookAt(aimPoint);
-        this.footTowardsAnimatonRotation = this.foot.rotation;
-        this.ankleTowardsAnimatonRotation = this.ankle.rotation;
-        this.foot.rotation = this.footFromAnimatonRotation;
-        this.ankle.rotation = this.ankleFromAnimatonRotation;
+        this.footTowardsAnimationRotation = this.foot.rotation;
+        this.ankleTowardsAnimationRotation = this.ankle.rotation;
+        this.foot.rotation = this.footFromAnimationRotation;
+        this.ankle.rotation = this.ankleFromAnimationRotation;
         this.animationTowardsType = animationTowardsT;
         this.animationConnectToMirrorID = mirrorID;
         this.animationConnectToLaserID = laserID;
@@ -240,9 +237,9 @@ public class Mirror : UnityEngine.MonoBehaviour {
                 success = false;
         } else success = false;
         if (success) {
-            var nothingSelected = mirror.ConnectMirrorToMirror(this.id);
+            var isTurnWithinLimit = mirror.ConnectMirrorToMirror(this.id);
             if (this.gI.crossSelected != null && this.gI.crossSelected == this.foot)
-                if (nothingSelected) this.crossConnectedLaserID = mirror.laserIDs[0];
+                if (isTurnWithinLimit) this.crossConnectedLaserID = mirror.laserIDs[0];
         } else {
             this.CancelConnect();
             if (this.gI.hitTransform != this.gI.crossSelected) {
@@ -260,12 +257,11 @@ public class Mirror : UnityEngine.MonoBehaviour {
         if (this.laserIDs[0] != -1) {
             var mirror = this.g.mirrorInstances[mirrorID].GetComponentInChildren<Mirror>();
             var nextAimPoint = mirror.GetMirrorPlaneAimPoint();
-            UnityEngine.Vector3 currentAimPoint = default(UnityEngine.Vector3);
-            currentAimPoint = this.g.laserInstances[this.laserIDs[0]].GetComponentInChildren<Laser>().GetPreviousMirrorReferenceAimPoint();
+            var currentAimPoint = this.g.laserInstances[this.laserIDs[0]].GetComponentInChildren<Laser>().GetPreviousMirrorReferenceAimPoint();
             if (this.IsTurnTooFar(currentAimPoint, nextAimPoint, mirrorID))
                 this.DisplayAngle();
             // The result is true only when the turn stays within the limit.
-            return this.isTurnTooFar ? false : true;
+            return !this.isTurnTooFar;
         } else {
             UnityEngine.Debug.Log("mirror not connected to laser II");
             return false;
@@ -298,11 +294,11 @@ public class Mirror : UnityEngine.MonoBehaviour {
         var midVec = UnityEngine.Vector3.Lerp(dir1, dir2, 0.5f);
         var aimPoint = midVec + this.GetMirrorPlaneAimPoint();
         // if cross connecting and midVec between vectors is < or > out of angle bounds
-        if (this.crossConnectedLaserID != -1 && !(UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(midVec, this.transform.forward)) <= 1))
+        if (this.crossConnectedLaserID != -1 && UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(midVec, this.transform.forward)) > 1)
             this.isTurnTooFar = true;
         // else if < or > other direction vector of angle bounds
-        if (!this.isTurnTooFar && !(UnityEngine.Mathf.Round(UnityEngine.Vector3.Angle(new UnityEngine.Vector3(dir1.x, 0, dir1.z), new UnityEngine.Vector3(dir2.x, 0, dir2.z))) <=
-            this.maxAngle)) this.isTurnTooFar = true;
+        if (!this.isTurnTooFar && UnityEngine.Mathf.Round(UnityEngine.Vector3.Angle(new UnityEngine.Vector3(dir1.x, 0, dir1.z), new UnityEngine.Vector3(dir2.x, 0, dir2.z))) >
+            this.maxAngle) this.isTurnTooFar = true;
         // otherwise, not out of bounds
         if (this.crossConnectedLaserID == -1)
             if (UnityEngine.Mathf.Round(UnityEngine.Vector3.Angle(new UnityEngine.Vector3(dir1.x, 0, dir1.z), new UnityEngine.Vector3(dir2.x, 0, dir2.z))) == 180)
