@@ -112,10 +112,9 @@ public class CameraMove : MonoBehaviour
     {
         if (state.gameMode == "play")
         {
-            float wasteOfTime;
+            float zoomChange;
             Vector3 joystickPosition;
             Vector3 zoomPosition;
-            float clampedZoomY;
             if (state.steeringMethod == 1)
             {
                 // Releasing the joystick snaps its knob back to the centre.
@@ -135,13 +134,9 @@ public class CameraMove : MonoBehaviour
                         lastPositionDelta = gI.touchPositionDelta[joystickFingerId];
                         // Knob offset grows by 0.001 per pixel of finger motion, clamped to ±0.03
                         // horizontally and ±0.04 vertically.
-                        wasteOfTime = Mathf.Clamp(joystick.transform.position.x + lastPositionDelta.x * 0.001f,-joystickMaxMoveX,joystickMaxMoveX);
                         joystickPosition = joystick.transform.position;
-                        joystickPosition.x = wasteOfTime;
-                        joystick.transform.position = joystickPosition;
-                        wasteOfTime = Mathf.Clamp(joystick.transform.position.y + lastPositionDelta.y * 0.001f,-joystickMaxMoveY,joystickMaxMoveY);
-                        joystickPosition = joystick.transform.position;
-                        joystickPosition.y = wasteOfTime;
+                        joystickPosition.x = Mathf.Clamp(joystickPosition.x + lastPositionDelta.x * 0.001f,-joystickMaxMoveX,joystickMaxMoveX);
+                        joystickPosition.y = Mathf.Clamp(joystickPosition.y + lastPositionDelta.y * 0.001f,-joystickMaxMoveY,joystickMaxMoveY);
                         joystick.transform.position = joystickPosition;
                     }
                     // The knob's offset from the origin is the per-frame move, so holding it still
@@ -154,7 +149,7 @@ public class CameraMove : MonoBehaviour
                 {
                     // After release the last move decays by 1.1 per frame for up to one second,
                     // giving a glide.
-                    if (!(lastPositionTime + positionSmoothOutTime <= Time.time))
+                    if (lastPositionTime + positionSmoothOutTime > Time.time)
                     {
                         lastPositionDelta /= 1.1f;
                         this.Move(lastPositionDelta);
@@ -164,14 +159,13 @@ public class CameraMove : MonoBehaviour
                 {
                     // Maps pixel motion to slider units so a drag of zoomPlusMinusDistance *
                     // guiRatioY pixels covers the full travel.
-                    wasteOfTime = Mathf.Clamp(zoom.transform.position.y + gI.touchPositionDelta[zoomFingerId].y * (zoomMaxMoveY / (zoomPlusMinusDistance * state.guiRatioY)),0,zoomMaxMoveY);
                     zoomPosition = zoom.transform.position;
-                    zoomPosition.y = wasteOfTime;
+                    zoomPosition.y = Mathf.Clamp(zoomPosition.y + gI.touchPositionDelta[zoomFingerId].y * (zoomMaxMoveY / (zoomPlusMinusDistance * state.guiRatioY)),0,zoomMaxMoveY);
                     zoom.transform.position = zoomPosition;
                     // Only the change since the last frame is applied, so the camera moves 10
                     // units across the full slider range (-0.5 to 0.5).
-                    wasteOfTime = zoom.transform.position.y / zoomMaxMoveY - 0.5f - lastZoom;
-                    transform.Translate(Vector3.forward * 10.0f * wasteOfTime);
+                    zoomChange = zoom.transform.position.y / zoomMaxMoveY - 0.5f - lastZoom;
+                    transform.Translate(Vector3.forward * 10.0f * zoomChange);
                     lastZoom = zoom.transform.position.y / zoomMaxMoveY - 0.5f;
                 }
             }
@@ -238,16 +232,15 @@ public class CameraMove : MonoBehaviour
                                 {
                                     if (gI.isTouchMoved[finger1] || gI.isTouchMoved[finger2])
                                     {
-                                        wasteOfTime = Vector2.Distance(gI.touchPosition[finger1],gI.touchPosition[finger2]) - lastGestureDistance;
+                                        float gestureDistanceChange = Vector2.Distance(gI.touchPosition[finger1],gI.touchPosition[finger2]) - lastGestureDistance;
                                         // Pinch is three times less sensitive than the slider;
                                         // spreading fingers by 3 * zoomPlusMinusDistance *
                                         // guiRatioY pixels covers the full range.
-                                        clampedZoomY = Mathf.Clamp(zoom.transform.position.y + wasteOfTime * (zoomMaxMoveY / (zoomPlusMinusDistance * 3 * state.guiRatioY)),0,zoomMaxMoveY);
                                         zoomPosition = zoom.transform.position;
-                                        zoomPosition.y = clampedZoomY;
+                                        zoomPosition.y = Mathf.Clamp(zoomPosition.y + gestureDistanceChange * (zoomMaxMoveY / (zoomPlusMinusDistance * 3 * state.guiRatioY)),0,zoomMaxMoveY);
                                         zoom.transform.position = zoomPosition;
-                                        wasteOfTime = zoom.transform.position.y / zoomMaxMoveY - 0.5f - lastZoom;
-                                        transform.Translate(Vector3.forward * 10.0f * wasteOfTime);
+                                        zoomChange = zoom.transform.position.y / zoomMaxMoveY - 0.5f - lastZoom;
+                                        transform.Translate(Vector3.forward * 10.0f * zoomChange);
                                         lastZoom = zoom.transform.position.y / zoomMaxMoveY - 0.5f;
                                         // Distance is re-measured each move so only the change in
                                         // spread zooms.
@@ -260,7 +253,7 @@ public class CameraMove : MonoBehaviour
                 }
                 if (isFadingOutTurnAndTilt)
                 {
-                    if (!(Time.time >= fadeOutTaTStartTime + 1.0f))
+                    if (Time.time < fadeOutTaTStartTime + 1.0f)
                     {
                         lastX /= 1.1f;
                         lastY /= 1.1f;
@@ -281,14 +274,14 @@ public class CameraMove : MonoBehaviour
     /// </summary>
     public virtual bool IsJoystickOrZoomClicked(Vector2 touchPosition, int finger)
     {
-        int avoidStack;
+        bool isClicked;
         if (state.steeringMethod == 1)
         {
             if (joystick.HitTest(touchPosition))
             {
                 isJoystickTouched = true;
                 joystickFingerId = finger;
-                avoidStack = 1;
+                isClicked = true;
             }
             else
             {
@@ -296,19 +289,19 @@ public class CameraMove : MonoBehaviour
                 {
                     isZoomTouched = true;
                     zoomFingerId = finger;
-                    avoidStack = 1;
+                    isClicked = true;
                 }
                 else
                 {
-                    avoidStack = 0;
+                    isClicked = false;
                 }
             }
         }
         else
         {
-            avoidStack = 0;
+            isClicked = false;
         }
-        return avoidStack != 0;
+        return isClicked;
     }
     
     public virtual void StartMoveByFinger(int f)
@@ -342,14 +335,14 @@ public class CameraMove : MonoBehaviour
     private void Move(Vector3 positionDelta)
     {
         // Downward input lifts the camera toward a point above the world, lower as zoom rises.
-        if (!(positionDelta.y >= 0.0f))
+        if (positionDelta.y < 0.0f)
         {
             Vector3 highTarget = new Vector3(highPos.x,highPos.y - 10 * lastZoom,highPos.z);
             transform.position = Vector3.Lerp(transform.position,highTarget,Mathf.Abs(positionDelta.y) * 1.2f);
         }
         else
         {
-            if (!(positionDelta.y <= 0.0f))
+            if (positionDelta.y > 0.0f)
             {
                 lowPos = new Vector3(transform.position.x,1,transform.position.z) - world.position;
                 // Upward input lowers the camera toward height 1 on its current bearing, scaled to

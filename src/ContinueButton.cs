@@ -60,7 +60,7 @@ public class ContinueButton : MonoBehaviour
     
     public virtual bool IsButtonClicked(Vector2 touchPosition)
     {
-        int avoidStack;
+        bool isClicked;
         // Taps are ignored while a dialog is shown.
         if (state.gameMode != "dialog" && mode == 1)
         {
@@ -71,11 +71,11 @@ public class ContinueButton : MonoBehaviour
                 ++state.level;
                 g.SetupLevel(state.levels[state.level]);
                 state.ShowInterstitial();
-                avoidStack = 1;
+                isClicked = true;
             }
             else
             {
-                avoidStack = 0;
+                isClicked = false;
             }
         }
         else
@@ -88,19 +88,19 @@ public class ContinueButton : MonoBehaviour
                 {
                     state.PlaySound(5);
                     g.PerformUndo(1);
-                    avoidStack = 1;
+                    isClicked = true;
                 }
                 else
                 {
-                    avoidStack = 0;
+                    isClicked = false;
                 }
             }
             else
             {
-                avoidStack = 0;
+                isClicked = false;
             }
         }
-        return avoidStack != 0;
+        return isClicked;
     }
     
     public virtual void SetMode(int id)

@@ -4,21 +4,13 @@ using System;
 public class Levels : UnityEngine.MonoBehaviour {
     public int centerPosition;
     public UnityEngine.GameObject levelBoxPrefab;
-    /** static */
     private static float stepSize;
-    /** static */
     private static int maxBoxes = State.numberOfLevels;
-    /** static */
     private static int maxInstances = 7;
-    /** static */
     private static UnityEngine.Vector3 rotationCenter = new UnityEngine.Vector3(0, 0, 3);
-    /** static */
     private static UnityEngine.Vector3 startPosition = new UnityEngine.Vector3(0, 0, 7.5f);
-    /** static */
     private static float stepSizeLimit;
-    /** static */
     private static UnityEngine.Vector2 stepSizeVector;
-    /** static */
     private static float moveModifier;
     private GameInput gI;
     private State state;
@@ -88,7 +80,7 @@ public class Levels : UnityEngine.MonoBehaviour {
         this.state.jniBridge.googleAnalytics.LogScreen("levels");
     }
     public void Update() {
-        var hit = new UnityEngine.RaycastHit();
+        UnityEngine.RaycastHit hit;
         if (this.gI.isTouchDown[0])
             if (UnityEngine.Physics.Raycast(UnityEngine.Camera.main.ScreenPointToRay(this.gI.touchPosition[0]), out hit, 100, 512) && hit.collider.gameObject == this.levelBoxInstances[this.centerPosition]) {
                 this.centerBoxTouched = true;
@@ -101,10 +93,10 @@ public class Levels : UnityEngine.MonoBehaviour {
             this.moveStartTime = 0;
             // A touch counts as a tap only if the carousel moved less than 30 units between touch
             // down and touch up; a longer drag never starts the box animation.
-            if (this.centerBoxTouched && !(UnityEngine.Mathf.Abs(this.centerBoxCurrentPosition - this.currentPosition) >= 30) &&
+            if (this.centerBoxTouched && UnityEngine.Mathf.Abs(this.centerBoxCurrentPosition - this.currentPosition) < 30 &&
                 this.state.isLevelPlayable(this.centerPosition)) this.levelBoxInstances[this.centerPosition].animation.Play();
             this.centerBoxTouched = false;
-        } else if (this.gI.isTouchMoved[0] && !(this.currentPosition > 1) && !(this.currentPosition < stepSizeLimit - 1)) {
+        } else if (this.gI.isTouchMoved[0] && this.currentPosition <= 1 && this.currentPosition >= stepSizeLimit - 1) {
             if (this.moveStartTime == 0) this.moveStartTime = UnityEngine.Time.time;
             this.lastPositionTime = UnityEngine.Time.time;
             // Touch deltas are doubled so the carousel moves faster than the finger.
@@ -118,7 +110,7 @@ public class Levels : UnityEngine.MonoBehaviour {
             this.isSnapping = false;
             this.isStopped = false;
         } else if (this.isSmoothingOut)
-            if (!(UnityEngine.Mathf.Abs(this.smoothOutDelta.x) <= 5) && !(this.currentPosition > 1) && !(this.currentPosition < stepSizeLimit - 1)) {
+            if (UnityEngine.Mathf.Abs(this.smoothOutDelta.x) > 5 && this.currentPosition <= 1 && this.currentPosition >= stepSizeLimit - 1) {
                 this.smoothOutDelta /= 1.05f;
                 this.smoothOutDelta.x = UnityEngine.Mathf.Clamp(this.smoothOutDelta.x, stepSizeLimit - stepSize / 2 + 1 - this.currentPosition, stepSize / 2 - 1 - this.currentPosition);
                 this.Move(this.smoothOutDelta);
@@ -149,11 +141,11 @@ public class Levels : UnityEngine.MonoBehaviour {
                 this.playButton.color = tempColor;
             }
             // Remainders beyond half a step snap towards the next box instead: -300 becomes 40.
-            if (!(UnityEngine.Mathf.Abs(this.snapDelta) <= stepSize / 2)) this.snapDelta = stepSize + this.snapDelta;
+            if (UnityEngine.Mathf.Abs(this.snapDelta) > stepSize / 2) this.snapDelta = stepSize + this.snapDelta;
             // The lerp factor is elapsed seconds, so a snap finishes in about one second however
             // far it has to go.
             newY = UnityEngine.Mathf.Lerp(0, this.snapDelta, UnityEngine.Time.time - this.snapStartTime);
-            if (!(UnityEngine.Mathf.Abs(this.snapDelta) - UnityEngine.Mathf.Abs(newY) <= 0)) {
+            if (UnityEngine.Mathf.Abs(this.snapDelta) - UnityEngine.Mathf.Abs(newY) > 0) {
                 this.lastPositionDelta = new UnityEngine.Vector2(-newY, 0);
                 this.snapDeltaSum += newY;
             } else {
@@ -163,7 +155,7 @@ public class Levels : UnityEngine.MonoBehaviour {
             this.Move(this.lastPositionDelta);
         }
         if (!this.isStopped && !this.isSnapping)
-            if (!(this.playButton.color.a <= 0.15f)) {
+            if (this.playButton.color.a > 0.15f) {
                 newAlpha = UnityEngine.Mathf.Lerp(this.playButton.color.a, 0.15f, (UnityEngine.Time.time - this.moveStartTime) / 2);
                 var tempColor = this.playButton.color;
                 tempColor.a = newAlpha;
@@ -174,7 +166,7 @@ public class Levels : UnityEngine.MonoBehaviour {
         this.currentPosition += this.lastPositionDelta.x;
         // Past the half-way point to the next box the centre shifts forward: the box three behind
         // is destroyed and one four ahead is created next to the current outermost box.
-        if (!(UnityEngine.Mathf.Abs(this.currentPosition) / stepSize < this.centerPosition + 0.5f)) {
+        if (UnityEngine.Mathf.Abs(this.currentPosition) / stepSize >= this.centerPosition + 0.5f) {
             if (this.centerPosition >= 3) this.DestroyLevelBox(this.centerPosition - 3);
             if (this.centerPosition < maxBoxes - 4) {
                 this.levelBoxInstances[this.centerPosition + 4] = UnityEngine.Object.Instantiate(this.levelBoxPrefab, this.levelBoxInstances[this.centerPosition + 3].transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
@@ -184,7 +176,7 @@ public class Levels : UnityEngine.MonoBehaviour {
             }
             this.centerPosition++;
             if (this.state.isSoundOn && !this.isSnapping) this.state.PlaySound(11);
-        } else if (!(UnityEngine.Mathf.Abs(this.currentPosition) / stepSize >= this.centerPosition - 0.5f)) {
+        } else if (UnityEngine.Mathf.Abs(this.currentPosition) / stepSize < this.centerPosition - 0.5f) {
             if (this.centerPosition < maxBoxes - 3) this.DestroyLevelBox(this.centerPosition + 3);
             if (this.centerPosition >= 4) {
                 this.levelBoxInstances[this.centerPosition - 4] = UnityEngine.Object.Instantiate(this.levelBoxPrefab, this.levelBoxInstances[this.centerPosition - 3].transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
@@ -215,8 +207,7 @@ public class Levels : UnityEngine.MonoBehaviour {
             this.levelBoxInstances[i].transform.RotateAround(rotationCenter, UnityEngine.Vector3.up, positionDelta.x * moveModifier);
     }
     public void SetText(int index) {
-        UnityEngine.TextMesh[] textMeshes = null;
-        textMeshes = this.levelBoxInstances[index].GetComponentsInChildren<UnityEngine.TextMesh>();
+        UnityEngine.TextMesh[] textMeshes = this.levelBoxInstances[index].GetComponentsInChildren<UnityEngine.TextMesh>();
         foreach (UnityEngine.TextMesh textMesh in textMeshes)
             if (textMesh.tag == "LevelNumber") textMesh.text = "" + (index + 1);
             else if (textMesh.tag == "LevelName") textMesh.text = "" + this.state.levelNames[index];
