@@ -34,7 +34,7 @@ public class Angle : MonoBehaviour
     public virtual void Update()
     {
         // After 2s alpha drops at 2 per second, so from 0.75 it is gone in about 0.4s.
-        if (!(Time.time - startTime < 2.0f))
+        if (Time.time - startTime >= 2.0f)
         {
             if (alpha > 0)
             {
@@ -49,9 +49,9 @@ public class Angle : MonoBehaviour
         }
         else
         {
-            if (!(Time.time - startTime > 0.75f))
+            if (Time.time - startTime <= 0.75f)
             {
-                if (!(alpha >= alphaMax))
+                if (alpha < alphaMax)
                 {
                     alpha += Time.deltaTime * 2;
                     transform.renderer.material.SetColor("_Color",new Color(1,green,yellow,alpha));

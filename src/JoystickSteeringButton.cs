@@ -27,28 +27,27 @@ public class JoystickSteeringButton : UnityEngine.MonoBehaviour
         this.state = (State)(UnityEngine.GameObject.Find("/State(Clone)").GetComponent(typeof(State)));
         // textures[1] marks steering method 0 and textures[0] any other method; the click handler
         // depends on this pairing.
-        this.joystickSteeringButton.texture = ((UnityEngine.Texture)(this.state.steeringMethod != 0 ? this.textures[0] : this.textures[1]));
+        this.joystickSteeringButton.texture = this.state.steeringMethod != 0 ? this.textures[0] : this.textures[1];
     }
 
     public virtual void Update()
     {
-        // Only touch 0 is checked, and never while a dialog is open. The hit test runs for every
-        // frame the touch is down.
+        // Only touch 0 is checked, and never while a dialog is open.
         if (this.state.gameMode != "dialog" && this.gI.isTouchDown[0] && this.joystickSteeringButton.HitTest(this.gI.touchPosition[0]))
         {
             this.state.PlaySound(5);
             // The texture shown is the only record of the current mode; this button and the finger
             // button are always set to opposite textures.
-            if (this.joystickSteeringButton.texture == ((UnityEngine.Texture)this.textures[0]))
+            if (this.joystickSteeringButton.texture == this.textures[0])
             {
-                this.joystickSteeringButton.texture = ((UnityEngine.Texture)this.textures[1]);
+                this.joystickSteeringButton.texture = this.textures[1];
                 this.fingerSteeringButton.SwitchTexture(0);
                 this.state.SetSteeringMethod(0);
                 this.gI.CreateNote(this.state.GetDialog(41));
             }
             else
             {
-                this.joystickSteeringButton.texture = ((UnityEngine.Texture)this.textures[0]);
+                this.joystickSteeringButton.texture = this.textures[0];
                 this.fingerSteeringButton.SwitchTexture(1);
                 this.state.SetSteeringMethod(1);
                 this.gI.CreateNote(this.state.GetDialog(40));
@@ -58,6 +57,6 @@ public class JoystickSteeringButton : UnityEngine.MonoBehaviour
 
     public virtual void SwitchTexture(int type)
     {
-        this.joystickSteeringButton.texture = ((UnityEngine.Texture)this.textures[type]);
+        this.joystickSteeringButton.texture = this.textures[type];
     }
 }

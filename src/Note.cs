@@ -38,7 +38,6 @@ public class Note : MonoBehaviour {
 				col.a = alphaVal;
 				note.material.color = col;
 				
-				alphaVal = Mathf.Lerp(0.5f, 0.0f, ((Time.time - startTime) - 0.5f) / (duration - 0.5f));
 				col = background.color;
 				col.a = alphaVal;
 				background.color = col;				

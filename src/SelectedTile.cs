@@ -61,7 +61,6 @@ public class SelectedTile : MonoBehaviour {
 			curColor.a = alphaColor;
 			transform.renderer.materials[0].color = curColor;
 			
-			alphaColor = Mathf.Lerp(0.7f, 0.0f, (Time.time - selectedTileStartTime) * 1f);
 			curColor = transform.renderer.materials[1].color;
 			curColor.a = alphaColor;
 			transform.renderer.materials[1].color = curColor;
