@@ -408,7 +408,7 @@ public class Game : MonoBehaviour {
 		((Mirror)mirrorInstances[mirrorIndex].GetComponentInChildren(typeof(Mirror))).SetYPos();
 
 		((Mirror)mirrorInstances[mirrorIndex].GetComponentInChildren(typeof(Mirror))).id = mirrorIndex;
-		((Mirror)mirrorInstances[mirrorIndex].GetComponentInChildren(typeof(Mirror))).isOffboard = (offboard != 0 ? false : true);
+		((Mirror)mirrorInstances[mirrorIndex].GetComponentInChildren(typeof(Mirror))).isOffboard = offboard == 0;
 
 		// Offboard mirrors go into one free list per type (M to 120, T to 180, V to 60) and are
 		// not registered on a tile.
@@ -464,7 +464,7 @@ public class Game : MonoBehaviour {
 		((Pillar)pillarInstances[pillarIndex].GetComponent(typeof(Pillar))).tileZ = tileZ;
 		((Pillar)pillarInstances[pillarIndex].GetComponent(typeof(Pillar))).level = level;
 		((Pillar)pillarInstances[pillarIndex].GetComponent(typeof(Pillar))).id = pillarIndex;
-		((Pillar)pillarInstances[pillarIndex].GetComponent(typeof(Pillar))).isOffboard = (offboard != 0 ? false : true);
+		((Pillar)pillarInstances[pillarIndex].GetComponent(typeof(Pillar))).isOffboard = offboard == 0;
 
 		// Offboard pillars are sorted by level, from 0 to 2, into three free lists.
 		if (offboard == 0) {	//Offboarded pillars are valid. Place them in corresponding offboard slot
@@ -540,13 +540,12 @@ public class Game : MonoBehaviour {
  */
 
 	private void SetupBoard() {
-		float yPos = -9.25f;
+		float startX = -9.25f;
 		
 		float distanceHex = boardGeneration.yDistance;
 		float distanceX = boardGeneration.xDistance;
 
-		float newX = yPos;
-		Vector3 startPos = new Vector3(newX, hexField.position.y, 0);
+		Vector3 startPos = new Vector3(startX, hexField.position.y, 0);
 
 		//Field generation
 		for (int i = 0; i < 21; i+=2) {
@@ -569,25 +568,25 @@ public class Game : MonoBehaviour {
 
 		// Row r runs x from r to 20-r in steps of 2 and is mirrored to z index 5+r and 5-r. Row 1
 		// therefore has 10 tiles on each side. The board totals 11 + 2*(10+9+8+7+6) = 91 tiles.
-		float newZ = yPos + distanceHex/2;
-		float newZZ = 1f * distanceX;
-		SetupBoardMakeRow(newZ, newZZ, 1, 20);
+		float rowStartX = startX + distanceHex/2;
+		float rowZ = 1f * distanceX;
+		SetupBoardMakeRow(rowStartX, rowZ, 1, 20);
 
-		newZ = yPos + 2 * (distanceHex/2);
-		newZZ = 2 * (distanceX);
-		SetupBoardMakeRow(newZ, newZZ, 2, 19);
+		rowStartX = startX + 2 * (distanceHex/2);
+		rowZ = 2 * (distanceX);
+		SetupBoardMakeRow(rowStartX, rowZ, 2, 19);
 
-		newZ = yPos + 3 * (distanceHex/2);
-		newZZ = 3 * (distanceX);
-		SetupBoardMakeRow(newZ, newZZ, 3, 18);
+		rowStartX = startX + 3 * (distanceHex/2);
+		rowZ = 3 * (distanceX);
+		SetupBoardMakeRow(rowStartX, rowZ, 3, 18);
 
-		newZ = yPos + 4 * (distanceHex/2);
-		newZZ = 4 * (distanceX);
-		SetupBoardMakeRow(newZ, newZZ, 4, 17);
+		rowStartX = startX + 4 * (distanceHex/2);
+		rowZ = 4 * (distanceX);
+		SetupBoardMakeRow(rowStartX, rowZ, 4, 17);
 
-		newZ = yPos + 5 * (distanceHex/2);
-		newZZ = 5 * (distanceX);
-		SetupBoardMakeRow(newZ, newZZ, 5, 16);
+		rowStartX = startX + 5 * (distanceHex/2);
+		rowZ = 5 * (distanceX);
+		SetupBoardMakeRow(rowStartX, rowZ, 5, 16);
 
 		// CreateHex7 only adds to the shared vertex, UV and triangle lists. The mesh is built
 		// once, after every row has been added.
@@ -608,7 +607,7 @@ public class Game : MonoBehaviour {
 	}
 
 	private void SetupBoardMakeRow(float startX, float zValue, int indexFrom, int indexTo) {
-		float newHex = 1.85f;
+		float distanceHex = boardGeneration.yDistance;
 
 		//Field generation
 		for (int i = indexFrom; i < indexTo; i+=2) {
@@ -640,7 +639,7 @@ public class Game : MonoBehaviour {
 			boardGeneration.CreateHex7(0, 0, 0, -zValue, startX, uv1, uv2);
 			tileIndex++;
 
-			startX += newHex;
+			startX += distanceHex;
 		}
 	}
 
@@ -651,12 +650,11 @@ public class Game : MonoBehaviour {
 	public virtual void CalculateLevelString() {
 		boardString = "";
 
-		Laser tempLaser = null;
+		Laser laser = null;
 		GameObject o = null;
 
-		bool hit;
-		hit = default(bool);
-		string temp = null;
+		bool wasActive;
+		string onboard = null;
 
 		//Concatenate the strings of all items with the proper marker
 		//Mirrors
@@ -670,20 +668,20 @@ public class Game : MonoBehaviour {
 
 			// Inactive mirrors are switched on for a moment so GetComponentInChildren can find
 			// their Mirror, then switched back off. Unity skips inactive children by default.
-			hit = o.active;
-			if (!hit)
+			wasActive = o.active;
+			if (!wasActive)
 				o.SetActiveRecursively(true);
 
-			temp = (((Mirror)o.GetComponentInChildren(typeof(Mirror))).isOffboard == false ? "1" : "0");
+			onboard = (((Mirror)o.GetComponentInChildren(typeof(Mirror))).isOffboard == false ? "1" : "0");
 			boardString += type + "/" + 
 				((Mirror)o.GetComponentInChildren(typeof(Mirror))).tileX + "-" + 
 					((Mirror)o.GetComponentInChildren(typeof(Mirror))).tileZ + "=" + 
-					temp + "|" + 
+					onboard + "|" + 
 					((Mirror)o.GetComponentInChildren(typeof(Mirror))).level + "$" + 
 					((Mirror)o.GetComponentInChildren(typeof(Mirror))).transform.eulerAngles.x + "*" + 
 					((Mirror)o.GetComponentInChildren(typeof(Mirror))).transform.eulerAngles.y + ";";
 
-			if (!hit)
+			if (!wasActive)
 				o.SetActiveRecursively(false);
 		}
 		//Obstacles
@@ -698,20 +696,20 @@ public class Game : MonoBehaviour {
 		//Pillars
 		for (int i=0; i<pillarIndex; i++) {
 			o = pillarInstances[i];
-			hit = o.active;
-			if (!hit)
+			wasActive = o.active;
+			if (!wasActive)
 				o.SetActiveRecursively(true);
 
 			o.SetActiveRecursively(true);
 
-			temp = (((Pillar)o.GetComponent(typeof(Pillar))).isOffboard == false ? "1" : "0");
+			onboard = (((Pillar)o.GetComponent(typeof(Pillar))).isOffboard == false ? "1" : "0");
 			boardString += "P/" + 
 				((Pillar)o.GetComponent(typeof(Pillar))).tileX + "-" + 
 					((Pillar)o.GetComponent(typeof(Pillar))).tileZ + "=" + 
-					temp + "|" + 
+					onboard + "|" + 
 					((Pillar)o.GetComponent(typeof(Pillar))).level + ";";
 
-			if (!hit)
+			if (!wasActive)
 				o.SetActiveRecursively(false);
 		}
 		//Receivers
@@ -726,13 +724,13 @@ public class Game : MonoBehaviour {
 		}
 		//Lasers
 		for (int i=0; i<laserIndex; i++) {
-			tempLaser = laserInstances[i];
+			laser = laserInstances[i];
 			boardString += "L/" + 
-				tempLaser.tileX + "-" + 
-					tempLaser.tileZ + "|" + 
-					tempLaser.level + "$" + 
-					tempLaser.laserCannon.eulerAngles.x + "*" + 
-					tempLaser.transform.eulerAngles.y + "?" + 
+				laser.tileX + "-" + 
+					laser.tileZ + "|" + 
+					laser.level + "$" + 
+					laser.laserCannon.eulerAngles.x + "*" + 
+					laser.transform.eulerAngles.y + "?" + 
 					";";
 		}
 	}

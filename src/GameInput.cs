@@ -54,8 +54,8 @@ public class GameInput : MonoBehaviour
 	public int dragTileX;
 	public int dragTileZ;
 
-	private int aimRingTileX = new int();
-	private int aimRingTileZ = new int();
+	private int aimRingTileX;
+	private int aimRingTileZ;
 	
 	private GameObject lineRendererObject;
 	private LineRenderer lineRenderer;

@@ -67,8 +67,8 @@ public class State : MonoBehaviour {
 			guiRatioY = Mathf.Min(1, Screen.height/ 960.0f);
 			// Missing keys default to 1, so sound and music start on for a new install. Any stored
 			// value other than 1 reads as off.
-			isSoundOn = (PlayerPrefs.GetInt("isSoundOn", 1) == 1 ? true : false);
-			isMusicOn = (PlayerPrefs.GetInt("isMusicOn", 1) == 1 ? true : false);
+			isSoundOn = PlayerPrefs.GetInt("isSoundOn", 1) == 1;
+			isMusicOn = PlayerPrefs.GetInt("isMusicOn", 1) == 1;
 			levelStatus = new int[45];
 			steeringMethod = PlayerPrefs.GetInt("steeringMethod", 0);
 			// Level 0 is unlocked in memory only. The loop starts at 1, so no "Level0" key is ever
@@ -101,9 +101,9 @@ public class State : MonoBehaviour {
 			// The first AudioSource on this object plays one-shot sound effects and the second
 			// plays music. The component order on the GameObject decides which is which, and at
 			// least two sources are required.
-			var infos = GetComponents<AudioSource>();
-			sounds = infos[0];
-			music = infos[1];
+			var audioSources = GetComponents<AudioSource>();
+			sounds = audioSources[0];
+			music = audioSources[1];
 			// Music starts only when the saved setting allows it. Sound effects are gated
 			// separately in PlaySound.
 			if(isMusicOn) {
@@ -116,26 +116,26 @@ public class State : MonoBehaviour {
 
 			// Only languages with a row in dialogs are mapped. Any other system language leaves
 			// lang at its field default of 0, so the English texts are shown.
-			SystemLanguage westernLang = Application.systemLanguage;
-			if(westernLang == SystemLanguage.Catalan) {
+			SystemLanguage systemLanguage = Application.systemLanguage;
+			if(systemLanguage == SystemLanguage.Catalan) {
 				lang = 2;
 			}
-			else if(westernLang == SystemLanguage.French) {
+			else if(systemLanguage == SystemLanguage.French) {
 				lang = 3;
 			}
-			else if(westernLang == SystemLanguage.Italian) {
+			else if(systemLanguage == SystemLanguage.Italian) {
 				lang = 4;
 			}
-			else if(westernLang == SystemLanguage.Portuguese) {
+			else if(systemLanguage == SystemLanguage.Portuguese) {
 				lang = 5;
 			}
-			else if(westernLang == SystemLanguage.Russian) {
+			else if(systemLanguage == SystemLanguage.Russian) {
 				lang = 6;
 			}
-			else if(westernLang == SystemLanguage.Spanish) {
+			else if(systemLanguage == SystemLanguage.Spanish) {
 				lang = 2;
 			}
-			else if(westernLang == SystemLanguage.German) {
+			else if(systemLanguage == SystemLanguage.German) {
 				lang = 1;
 			}
 			
@@ -166,7 +166,7 @@ public class State : MonoBehaviour {
 	public bool isLevelPlayable(int id) {
 		// Only the value 1 counts as playable. Any other stored value, including the default 0,
 		// counts as locked. id must be within 0 to 44.
-		return levelStatus[id] == 1 ? true : false;
+		return levelStatus[id] == 1;
 	}
 
 	public void AddHintPoints(int points) {
@@ -291,7 +291,7 @@ public class State : MonoBehaviour {
 			HideAd();
 			// jniBridge.googleAnalytics is reached without the mobile platform check used by the
 			// ad wrappers, so it must be set on every platform where purchases can arrive.
-			jniBridge.googleAnalytics.LogEvent (("Commerce"), "Product acquired", "Product", 0);
+			jniBridge.googleAnalytics.LogEvent ("Commerce", "Product acquired", "Product", 0);
 		}
 		else if(item == "product1" || item == "com.syravia.laserlogic.product1") {
 			// Product 1 adds 10 hint points, the amount promised by the purchase texts at dialog
@@ -299,7 +299,7 @@ public class State : MonoBehaviour {
 			// the same purchase adds them again.
 			hintPoints += 10;
 			PlayerPrefs.SetInt(hintPointsString, hintPoints);
-			jniBridge.googleAnalytics.LogEvent (("Commerce"), "Product acquired", "Product", 1);
+			jniBridge.googleAnalytics.LogEvent ("Commerce", "Product acquired", "Product", 1);
 		}
 		
 	}
